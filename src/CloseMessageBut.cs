@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CloseMessageBut : MonoBehaviour
+{
+	void OnClick()
+	{
+		NoInternetMessageManager.instance.CloseMessage();
+	}
+}

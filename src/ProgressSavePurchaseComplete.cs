@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ProgressSavePurchaseComplete : MonoBehaviour
+{
+	public string idPurchase = string.Empty;
+	
+	void OnEnable()
+	{
+		IAP.purchaseComplete += CompleteState;
+	}
+	
+	void OnDisable()
+	{
+		IAP.purchaseComplete -= CompleteState;
+	}
+	
+	void CompleteState(string idPurchase)
+	{
+		if (this.idPurchase == idPurchase) CompleteRun ();
+	}
+	
+	void CompleteRun()
+	{
+		SaveProgressManager.Instance.ActiveMode();
+		if (!IAP.isRestorePurchases) LoadLevelManager.Instance.ReloadLevel();
+	}
+}
