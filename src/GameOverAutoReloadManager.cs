@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Game-over variant with no continue countdown. It freezes time, shows the finish text, fades the
-/// camera mask and raises its own gameOverActive.
+/// camera mask, raises its own gameOverActive and reloads the level.
 /// </summary>
 public class GameOverAutoReloadManager : MonoBehaviour {
 	
@@ -81,6 +81,9 @@ public class GameOverAutoReloadManager : MonoBehaviour {
 		
 		// The mask turns white 3 real seconds after the text appears.
 		CameraMaskManager.Instance.EditCol(new Color(1,1,1,1), 1);
+		
+		// The reload comes 1.5 s after the mask turns white.
+		StartCoroutine(AutoReload());
 	}
 	
 	//####################################################################

@@ -2,9 +2,17 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Contoller : MonoBehaviour
+public class PlayerController : MonoBehaviour
 {
+    public static PlayerController instance;
     public GameObject cam;
+    // True on a frame where the held mouse moved the player, so DragonManager eases back otherwise.
+    public bool isRight;
+
+    private void Awake()
+    {
+        instance = this;
+    }
 
     private void Start()
     {
@@ -15,6 +23,7 @@ public class Contoller : MonoBehaviour
     {
         while(true)
         {
+            isRight = false;
             // Runs once per frame while the button or touch is held.
             if(Input.GetMouseButton(0))
             {
@@ -26,6 +35,7 @@ public class Contoller : MonoBehaviour
                     // Only x follows the hit, doubled: a hit at 1.5 puts the object at 3. Without
                     // a hit the object stays put.
                     rot.x = hit.point.x * 2f;
+                    isRight = true;
                    transform.position = rot;
                 }
             }
