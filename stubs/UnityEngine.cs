@@ -200,7 +200,6 @@ namespace UnityEngine
 
 		// Unity's order: z first, then x, then y.
 		public static Quaternion Euler(Vector3 e) => Axis(Vector3.up, e.y) * Axis(Vector3.right, e.x) * Axis(Vector3.forward, e.z);
-		public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 
 		public Vector3 eulerAngles
 		{
@@ -305,7 +304,7 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 	}
 
-	public enum KeyCode { None, Space, Escape, Return }
+	public enum KeyCode { None, Space, Escape }
 
 	public static class Input
 	{
@@ -316,11 +315,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 	}
 
-	public enum RuntimePlatform
-	{
-		OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor,
-		WSAPlayerX86, WSAPlayerX64, WSAPlayerARM, tvOS
-	}
+	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer, WSAPlayerX86, WSAPlayerX64, WSAPlayerARM, tvOS }
 
 	// The host and tests set the platform fields in place of a device.
 	public static class Application
