@@ -137,7 +137,6 @@ public static class Scenes
 		managers.AddComponent<GameManager>().menu = gameMenu;
 		managers.AddComponent<GameStateManager>();
 		var score = managers.AddComponent<ScoreManager>();
-		score.scoreLabel = score.bestLabel = new GameObject[0];
 		score.thisProgressObj = new[] { New("ProgressBar", gameMenu) };
 		score.bestProgressObj = new[] { New("BestBar", mainMenu) };
 		score.thisProgressObj[0].AddComponent<UITexture>();
@@ -173,7 +172,6 @@ public static class Scenes
 		autoReload.menu = New("AutoReloadMenu", active: false);
 		autoReload.finishText = Label("AutoFinishText", null, "The end");
 		autoReload.finishText.SetActive(false);
-		autoReload.bg = New("AutoReloadBg");
 		managers.AddComponent<ContinueGameManager>().idPurchase = "Continue Game";
 		managers.AddComponent<InfinitiGamePurchaseComplete>().idPurchase = "Infinite Chances + No Ads";
 		managers.AddComponent<OneGamePurchaseComplete>().idPurchase = "Your Second Chance";
@@ -224,12 +222,9 @@ public static class Scenes
 		var borders = world.AddComponent<GenerationBorderManager>();
 		borders.prefabs = new[] { border };
 		borders.parentObj = borders.controller = world;
-		borders.generationObject_l = New("GenerationLeft");
-		borders.generationObject_r = New("GenerationRight");
 		borders.generationPoint_l = New("BorderPointLeft", x: -4);
 		borders.generationPoint_r = New("BorderPointRight", x: 4);
 		var animals = world.AddComponent<AnimalGenerationManager>();
-		animals.generationObject_c = New("GenerationCenter");
 		animals.generationPoint_c = New("AnimalPoint", x: 3.5f);
 		animals.parentGeneration = world;
 		animals.prefabs = new[] { animal };
@@ -238,12 +233,10 @@ public static class Scenes
 		winter.matFir = new Material();
 		winter.parentObj = world;
 		winter.generationPoint = New("WinterPoint", x: -3.5f);
-		winter.particleSystem = New("Snow");
 		winter.tree_0 = new[] { tree };
 		winter.tree_1 = new[] { fir };
 		winter.otherBarrier = new[] { rock };
 		var effects = managers.AddComponent<EffectGenerationManager>();
-		effects.pointGeneration = effects.prefabs = new GameObject[0];
 		var shot = New("LightningPoint", null, -6, 3);
 		shot.transform.eulerAngles = new Vector3(0, 90, 0);
 		effects.pointGenerationLightingShot = new[] { shot };
