@@ -74,6 +74,7 @@ public static class Scenes
 		services.AddComponent<InternetChecker>().Server = Server;
 		var message = Label("NoInternetMessage", services, "No internet connection");
 		Button("CloseMessageBut", message).AddComponent<CloseMessageBut>();
+		message.AddComponent<DontDestroyOnLoad>();
 		Host.Prefab(message);
 		services.AddComponent<NoInternetMessageManager>().messagePrefab = message;
 		services.AddComponent<AudioSource>();

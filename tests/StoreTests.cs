@@ -104,7 +104,12 @@ public class StoreTests : GameTest
 	[Fact]
 	public void InternetCheckDecidesBetweenTheMessageAndTheStore()
 	{
-		Game();
+		Start();
+		Run(1);
+		Click("RemoveAdsStartSceneBut");
+		Run(2.1f);
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.NotNull(Go("NoInternetMessage(Clone)"));
 		bool? reach = null, paused = false;
 		InternetChecker.InternetReachability seen = state => reach = state;
 		CrossManager.Pause pause = () => paused = true;
