@@ -14,6 +14,12 @@ public class AnimalGenerationManager : MonoBehaviour
     public GameObject[] prefabs;
     public GameObject parentGeneration;
     public float speedGeneration = 1f;
+    private float startSpeed;
+
+    private void Awake()
+    {
+        startSpeed = speedGeneration;
+    }
 
     private void OnEnable()
     {
@@ -64,8 +70,9 @@ public class AnimalGenerationManager : MonoBehaviour
             newObj.transform.eulerAngles = angle;
             yield return new WaitForSeconds(speedGeneration);
 
-            // Random walk: an interval of 1.0 becomes something from 0.75 to 1.25.
-            speedGeneration = UnityEngine.Random.Range(speedGeneration - 0.25f, speedGeneration + 0.25f);
+            // Random walk: an interval of 1.0 becomes something from 0.75 to 1.25, kept between half and
+            // one and a half times the starting interval.
+            speedGeneration = Mathf.Clamp(UnityEngine.Random.Range(speedGeneration - 0.25f, speedGeneration + 0.25f), startSpeed * 0.5f, startSpeed * 1.5f);
         }
     }
 

@@ -284,6 +284,7 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 		public static float Clamp01(float v) => Math.Clamp(v, 0, 1);
+		public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Min(float a, float b) => Math.Min(a, b);
 	}

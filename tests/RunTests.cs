@@ -47,6 +47,8 @@ public class RunTests : GameTest
 		Run(3);
 		Assert.Equal(90, Go("World").transform.eulerAngles.z, 1);
 		Assert.True(Go("Lightning(Clone)").GetComponent<Rigidbody>().velocity.x > 0.9f);
+		var animals = Go("World").GetComponent<AnimalGenerationManager>();
+		for (int i = 0; i < 60; i++) { Run(1); Assert.InRange(animals.speedGeneration, 0.5f, 1.5f); }
 		GameObject piece = Host.Active.First(g => g.name == "Border");
 		piece.transform.position = Go("KillZone").transform.position;
 		Host.Frame();
