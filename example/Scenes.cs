@@ -230,7 +230,7 @@ public static class Scenes
 		animals.parentGeneration = world;
 		animals.prefabs = new[] { animal };
 		var winter = managers.AddComponent<WinterManager>();
-		winter.matTree_0 = new Material();
+		winter.matTree_0 = new Material { color = new Color(0.2f, 0.6f, 0.2f, 1) };
 		winter.matFir = new Material();
 		winter.parentObj = world;
 		winter.generationPoint = New("WinterPoint", x: -3.5f);

@@ -15,6 +15,7 @@ public class WinterManager : MonoBehaviour
 
 	public Material matTree_0;
 	public Material matFir;
+	private Color colTree_0;
 	public GameObject parentObj;
 	public GameObject generationPoint;
 
@@ -35,19 +36,21 @@ public class WinterManager : MonoBehaviour
 	void Init()
 	{
 		matFir.color = new Color32(158,255,146,255);
+		colTree_0 = matTree_0.color;
 	}
 	
 	public void ActiveMode(float timeApply)
 	{
-		GameObject gO_0 = new GameObject();
-		GameObject gO_1 = new GameObject();
+		GameObject gO_0 = gameObject;
+		GameObject gO_1 = gameObject;
 		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, new Color32(255,255,255,255), timeApply);
 		LeanTween.value (gO_1, ApplyColorTree_1, matFir.color, new Color32(255,255,255,255), timeApply);
 	}
 	
 	public void DeactiveMode(float timeApply)
 	{
-		GameObject gO_0 = new GameObject();
+		GameObject gO_0 = gameObject;
+		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, colTree_0, timeApply);
 		LeanTween.value (gameObject, ApplyColorTree_1, matFir.color, new Color32(101, 212, 87,255), timeApply);
 	}
 	

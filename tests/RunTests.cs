@@ -84,7 +84,12 @@ public class RunTests : GameTest
 		Run(4);
 		Assert.Equal("winter", SeasonManager.Instance.ActiveSeason);
 		Assert.Equal(1, SeasonManager.Instance.WinterProgress);
-		Assert.Equal(new Color(1, 1, 1, 1), Go("Managers").GetComponent<WinterManager>().matFir.color);
+		var winter = Go("Managers").GetComponent<WinterManager>();
+		Assert.Equal(new Color(1, 1, 1, 1), winter.matFir.color);
+		Assert.Equal(new Color(1, 1, 1, 1), winter.matTree_0.color);
+		winter.DeactiveMode(1);
+		Run(1.1f);
+		Assert.Equal(0.6f, winter.matTree_0.color.g, 3);
 		Assert.Contains(Host.Active, g => g.name == "Tree" || g.name == "Fir" || g.name == "Rock");
 		Assert.InRange(PlayerPrefs.GetFloat("bestProgress"), 0.9f, 0.95f);
 		Reload();
