@@ -47,7 +47,7 @@ public class InternetChecker : MonoBehaviour
 
 			if (failed)
 			{
-				www.Dispose();
+				internetState = false;
 			}
 			else if (string.IsNullOrEmpty(www.text))
 			{
@@ -57,6 +57,7 @@ public class InternetChecker : MonoBehaviour
 			{
 				internetState = true;
 			}
+			www.Dispose();
 			
 			if (internetState)
 			{
