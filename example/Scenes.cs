@@ -9,6 +9,9 @@ public static class Scenes
 	// What InternetChecker checks: the program's argument, else a closed port on this machine.
 	public static string Server = "http://127.0.0.1:9/";
 
+	// Materials are assets: they outlive scene loads and keep the colours that scripts give them.
+	static readonly Material treeMaterial = new Material { color = new Color(0.2f, 0.6f, 0.2f, 1) }, firMaterial = new Material();
+
 	public static void Register()
 	{
 		Host.Scene("Start", Start);
@@ -230,8 +233,8 @@ public static class Scenes
 		animals.parentGeneration = world;
 		animals.prefabs = new[] { animal };
 		var winter = managers.AddComponent<WinterManager>();
-		winter.matTree_0 = new Material { color = new Color(0.2f, 0.6f, 0.2f, 1) };
-		winter.matFir = new Material();
+		winter.matTree_0 = treeMaterial;
+		winter.matFir = firMaterial;
 		winter.parentObj = world;
 		winter.generationPoint = New("WinterPoint", x: -3.5f);
 		winter.tree_0 = new[] { tree };

@@ -15,7 +15,8 @@ public class WinterManager : MonoBehaviour
 
 	public Material matTree_0;
 	public Material matFir;
-	private Color colTree_0;
+	// Materials keep their colour across scene loads, so the tree's own colour is saved once.
+	private static Color? colTree_0;
 	public GameObject parentObj;
 	public GameObject generationPoint;
 
@@ -36,7 +37,8 @@ public class WinterManager : MonoBehaviour
 	void Init()
 	{
 		matFir.color = new Color32(158,255,146,255);
-		colTree_0 = matTree_0.color;
+		if (colTree_0 == null) colTree_0 = matTree_0.color;
+		matTree_0.color = colTree_0.Value;
 	}
 	
 	public void ActiveMode(float timeApply)
@@ -50,7 +52,7 @@ public class WinterManager : MonoBehaviour
 	public void DeactiveMode(float timeApply)
 	{
 		GameObject gO_0 = gameObject;
-		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, colTree_0, timeApply);
+		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, colTree_0.Value, timeApply);
 		LeanTween.value (gameObject, ApplyColorTree_1, matFir.color, new Color32(101, 212, 87,255), timeApply);
 	}
 	

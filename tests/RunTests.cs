@@ -87,14 +87,18 @@ public class RunTests : GameTest
 		var winter = Go("Managers").GetComponent<WinterManager>();
 		Assert.Equal(new Color(1, 1, 1, 1), winter.matFir.color);
 		Assert.Equal(new Color(1, 1, 1, 1), winter.matTree_0.color);
-		winter.DeactiveMode(1);
-		Run(1.1f);
-		Assert.Equal(0.6f, winter.matTree_0.color.g, 3);
 		Assert.Contains(Host.Active, g => g.name == "Tree" || g.name == "Fir" || g.name == "Rock");
 		Assert.InRange(PlayerPrefs.GetFloat("bestProgress"), 0.9f, 0.95f);
 		Reload();
 		Assert.Equal(System.Math.Round(PlayerPrefs.GetFloat("bestProgress") * 100, 2) + "%", Text("PercentLabel"));
 		Assert.Equal((int)(PlayerPrefs.GetFloat("bestProgress") * 914), Go("BestBar").GetComponent<UITexture>().width);
+		Assert.Equal(0.6f, winter.matTree_0.color.g, 3);
+		winter = Go("Managers").GetComponent<WinterManager>();
+		winter.ActiveMode(1);
+		Run(1.1f);
+		winter.DeactiveMode(1);
+		Run(1.1f);
+		Assert.Equal(0.6f, winter.matTree_0.color.g, 3);
 	}
 
 	[Fact]
