@@ -16,7 +16,7 @@ public class WinterManager : MonoBehaviour
 	public Material matTree_0;
 	public Material matFir;
 	// Materials keep their colour across scene loads, so the tree's own colour is saved once.
-	private static Color? colTree_0;
+	private static Color? colTree;
 	public GameObject parentObj;
 	public GameObject generationPoint;
 
@@ -37,31 +37,28 @@ public class WinterManager : MonoBehaviour
 	void Init()
 	{
 		matFir.color = new Color32(158,255,146,255);
-		if (colTree_0 == null) colTree_0 = matTree_0.color;
-		matTree_0.color = colTree_0.Value;
+		if (colTree == null) colTree = matTree_0.color;
+		matTree_0.color = colTree.Value;
 	}
 	
 	public void ActiveMode(float timeApply)
 	{
-		GameObject gO_0 = gameObject;
-		GameObject gO_1 = gameObject;
-		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, new Color32(255,255,255,255), timeApply);
-		LeanTween.value (gO_1, ApplyColorTree_1, matFir.color, new Color32(255,255,255,255), timeApply);
+		LeanTween.value (gameObject, ApplyColorTree, matTree_0.color, new Color32(255,255,255,255), timeApply);
+		LeanTween.value (gameObject, ApplyColorFir, matFir.color, new Color32(255,255,255,255), timeApply);
 	}
 	
 	public void DeactiveMode(float timeApply)
 	{
-		GameObject gO_0 = gameObject;
-		LeanTween.value (gO_0, ApplyColorTree_0, matTree_0.color, colTree_0.Value, timeApply);
-		LeanTween.value (gameObject, ApplyColorTree_1, matFir.color, new Color32(101, 212, 87,255), timeApply);
+		LeanTween.value (gameObject, ApplyColorTree, matTree_0.color, colTree.Value, timeApply);
+		LeanTween.value (gameObject, ApplyColorFir, matFir.color, new Color32(101, 212, 87,255), timeApply);
 	}
 	
-	void ApplyColorTree_0(Color col)
+	void ApplyColorTree(Color col)
 	{
 		matTree_0.color = col;
 	}
 	
-	void ApplyColorTree_1(Color col)
+	void ApplyColorFir(Color col)
 	{
 		matFir.color = col;
 	}
