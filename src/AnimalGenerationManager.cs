@@ -79,8 +79,8 @@ public class AnimalGenerationManager : MonoBehaviour
     GameObject SelectObject()
     {
         // Integer Range excludes the maximum, so every index is valid for a non-empty array.
-        int num = UnityEngine.Random.Range(0,prefabs.Length);
-        return prefabs[num];
+        int index = UnityEngine.Random.Range(0,prefabs.Length);
+        return prefabs[index];
     }
 
 }

@@ -113,10 +113,10 @@ public class GenerationBorderManager : MonoBehaviour {
 	//####################################################################
 	public void CreateObject_l(){
 		// prefabs must not be empty.
-		int _countA = Random.Range(0, prefabs.Length);
+		int index = Random.Range(0, prefabs.Length);
 		
 		// The pool is looked up by prefab name, so each name must match a pool entry.
-		GameObject cloneObj = PoolManager.Instance.CreateObj(prefabs[_countA].name);
+		GameObject cloneObj = PoolManager.Instance.CreateObj(prefabs[index].name);
 		
 		prevGenerationObj_l = cloneObj;
 		
@@ -129,9 +129,9 @@ public class GenerationBorderManager : MonoBehaviour {
 	
 	//####################################################################
 	public void CreateObject_r(){
-		int _countA = Random.Range(0, prefabs.Length);
+		int index = Random.Range(0, prefabs.Length);
 		
-		GameObject cloneObj = PoolManager.Instance.CreateObj(prefabs[_countA].name);
+		GameObject cloneObj = PoolManager.Instance.CreateObj(prefabs[index].name);
 		
 		prevGenerationObj_r = cloneObj;
 		
