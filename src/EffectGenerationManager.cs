@@ -33,10 +33,10 @@ public class EffectGenerationManager : MonoBehaviour {
 	
 	//####################################################################
 	void Create(){
-		int count_a = Random.Range(0, prefabs.Length);
+		int index = Random.Range(0, prefabs.Length);
 		GameObject _pointGeneration = SelectPointGeneration(pointGeneration);
 		
-		GameObject _cloneObj = Instantiate(prefabs[count_a]) as GameObject;
+		GameObject _cloneObj = Instantiate(prefabs[index]) as GameObject;
 		_cloneObj.transform.position = _pointGeneration.transform.position;
 		_cloneObj.transform.eulerAngles = _pointGeneration.transform.eulerAngles;
 		
@@ -46,10 +46,10 @@ public class EffectGenerationManager : MonoBehaviour {
 	
 	//####################################################################
 	void CreateLightingShot(){
-		int count_a = Random.Range(0, prefabsLightingShot.Length);
+		int index = Random.Range(0, prefabsLightingShot.Length);
 		GameObject _pointGeneration = SelectPointGeneration(pointGenerationLightingShot);
 		
-		GameObject _cloneObj = Instantiate(prefabsLightingShot[count_a]) as GameObject;
+		GameObject _cloneObj = Instantiate(prefabsLightingShot[index]) as GameObject;
 		_cloneObj.transform.position = _pointGeneration.transform.position;
 		// The int overload of Random.Range excludes the top value, so each axis gets a whole angle
 		// from -90 to 89.
@@ -64,10 +64,8 @@ public class EffectGenerationManager : MonoBehaviour {
 	GameObject SelectPointGeneration(GameObject[] array){
 		// array must not be empty. Random.Range(0, 0) returns 0, and that index would be out of
 		// range.
-		int count_a = Random.Range(0, array.Length);
+		int index = Random.Range(0, array.Length);
 		
-		GameObject _pointGeneration = array[count_a] as GameObject;
-		
-		return _pointGeneration;
+		return array[index];
 	}
 }

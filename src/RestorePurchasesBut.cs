@@ -50,8 +50,6 @@ public class RestorePurchasesBut : MonoBehaviour
 	void Localization()
 	{
 		if (textLabel == null) return;
-		string label = string.Empty;
-		label = "Restore purchases";
-		textLabel.GetComponent<UILabel>().text = label;
+		textLabel.GetComponent<UILabel>().text = "Restore purchases";
 	}
 }

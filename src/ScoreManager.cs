@@ -189,9 +189,8 @@ public class ScoreManager : MonoBehaviour {
 	//####################################################################
 	void ShowBestProgress(){
 		// Width scales to 914 at 100%, so a best of 0.5 gives 457.
-		float _a = bestProgress * 914;
 		foreach(GameObject progress in bestProgressObj){
-			progress.GetComponent<UITexture>().width = (int)_a;
+			progress.GetComponent<UITexture>().width = (int)(bestProgress * 914);
 		}
 		
 		//#########################################
