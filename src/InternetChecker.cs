@@ -11,9 +11,9 @@ public class InternetChecker : MonoBehaviour
 	private bool isConnection;
 	
 	public string Server = "http://google.com";
-	[RangeAttribute(0, 10)]
+	[Range(0, 10)]
 	public float updateStatusCooldown = 5f;
-	[System.NonSerializedAttribute]
+	[System.NonSerialized]
 	public float maxLoadTime = 10f;
 	
 	public static InternetChecker instance = null;
