@@ -34,7 +34,7 @@ public class SoundManager : MonoBehaviour
 	public void Play(AudioClip[] clips)
 	{
 		int z = Random.Range(0,clips.Length);
-		GetComponent<AudioSource>().PlayOneShot(clips[z], ValueSoundManager(clips));
+		GetComponent<AudioSource>().PlayOneShot(clips[z], VolumeSoundManager(clips));
 	}
 	
 	public void Stop()
@@ -50,7 +50,7 @@ public class SoundManager : MonoBehaviour
 		return 1;
 	}
 
-	float ValueSoundManager(AudioClip[] clips)
+	float VolumeSoundManager(AudioClip[] clips)
 	{
 		return 1;
 	}
