@@ -28,15 +28,15 @@ public class PlayerController : MonoBehaviour
             if(Input.GetMouseButton(0))
             {
                 Ray ray = cam.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-                Vector3 rot = gameObject.transform.position;
+                Vector3 pos = gameObject.transform.position;
                 RaycastHit hit;
                 if(Physics.Raycast(ray,out hit))
                 {
                     // Only x follows the hit, doubled: a hit at 1.5 puts the object at 3. Without
                     // a hit the object stays put.
-                    rot.x = hit.point.x * 2f;
+                    pos.x = hit.point.x * 2f;
                     isRight = true;
-                   transform.position = rot;
+                   transform.position = pos;
                 }
             }
             yield return null;
